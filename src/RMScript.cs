@@ -210,6 +210,12 @@ public partial class RMScript : RandomMap
     return set;
   }
 
+  private ExternalObjectSet PlaceExternalObjects(Class questTargetClass)
+  {
+    // Defaults to no cluster distance.
+    return PlaceExternalObjects(questTargetClass, 0.0f);
+  }
+
 
 
   /// <summary>
