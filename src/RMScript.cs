@@ -262,8 +262,8 @@ public partial class RMScript : RandomMap
       area.SetWarnFailure(false);
       area.SetQuest(true);
       area.Build();
-      // Keyed by player ID i, whereas the area itself is named from areaCount.
-      SetQuestTargetPlaceAtCenter("Player" + i, true);
+      // Keyed by the area's own name; areaCount has already moved past it.
+      SetQuestTargetPlaceAtCenter("Player" + (areaCount - 1), true);
     }
   }
 

@@ -30,6 +30,7 @@ public partial class RMScript : RandomMap
 
 		// trigger IDs
 		int TRIGGERID_CAMP_PATHING = -1;
+		int TRIGGERID_CAMP_LOOPING = -1;
 		int TRIGGERID_CAMP = -1;
 
 		// Army IDs
@@ -73,9 +74,8 @@ public partial class RMScript : RandomMap
 			if (bForceArmy)
 			{
 				// The loop trigger reissues the move order every 19 seconds so deployed units keep
-				// heading for the target. Its ID is not kept, so the move trigger below cannot
-				// link to it.
-				CreateTrigger("UtilsCA_CAMPA_"+m_CurrentCampIndex+"_TRIGGER_LOOP", false, false, true);
+				// heading for the target. The move trigger below starts it.
+				TRIGGERID_CAMP_LOOPING = CreateTrigger("UtilsCA_CAMPA_"+m_CurrentCampIndex+"_TRIGGER_LOOP", false, false, true);
 				TriggerCondition_Timer(19.0f);
 				TriggerEffect_ArmyMove(playerID, armyDeployID, strTargetLoc, "true");
 			}
@@ -83,7 +83,7 @@ public partial class RMScript : RandomMap
 			// This one-shot move trigger is fired by the spawn trigger after each deploy. It only
 			// exists when a target location is given.
 			TRIGGERID_CAMP_PATHING = CreateTrigger("UtilsCA_CAMPA_"+m_CurrentCampIndex+"_TRIGGER_MOVE", false, false);
-			TriggerEffect_ArmyMove(playerID, armyDeployID, strTargetLoc, "true");
+			TriggerEffect_ArmyMove(playerID, armyDeployID, strTargetLoc, "true", TRIGGERID_CAMP_LOOPING);
 		}
 
 		TRIGGERID_CAMP = CreateTrigger("UtilsCA_CAMPA_"+m_CurrentCampIndex+"_TRIGGER_SPAWN", true, false, true);
@@ -92,11 +92,9 @@ public partial class RMScript : RandomMap
 		// standing within 10 of its placed spot, so a destroyed or missing factory stops spawning.
 		if (armyID_spawn > -1)
 		TriggerCondition_ArmyDistanceToPoint(playerID, armyID_spawn, spawnLocStr, "<", 10.0f);
-		// MaintainCount 0 or below means no cap. In this method the check is "<=", so the player
-		// can reach MaintainCount + 1 of the deploy unit. The location-based version uses "<"
-		// instead.
+		// MaintainCount 0 or below means no cap.
 		if (MaintainCount > 0)
-		TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+		TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
 		if (!string.IsNullOrEmpty(strReqQuestVar))
 		TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
 
@@ -381,7 +379,7 @@ public partial class RMScript : RandomMap
 		);
 
 		// Make the desert magnitude units tougher - it's somewhat thematic and introduces a check for the shipment!
-		UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Eg_Cav_WarElephant", -500, 0);
+		UtilsCT_ModifyUnitHealth(m_EnemyPlayerID, "Eg_Cav_WarElephant", 500, 0);
 
 		// Camps + Locations
 		m_CampClass = new Class("CampClass");

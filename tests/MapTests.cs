@@ -62,7 +62,7 @@ public class MapTests
 		Assert.Contains($"TechLineLevel({enemy}, Tower, 4)", techs);
 		Assert.Contains($"TechLineLevel({enemy}, Wall, 4)", techs);
 		Step health = Named(map, "UtilsCT_1001_TRIGGER_HEALTH").Effects.Single();
-		Assert.Equal(new object[] { enemy, "Eg_Cav_WarElephant" }, health.Args.Take(2));
+		Assert.Equal(new object[] { enemy, "Eg_Cav_WarElephant", 500f }, health.Args);
 
 		map.GetAreaPosition(map.FindArea("Player1"), out float x, out float z);
 		string player1 = map.GetTriggerLocationString(x, z);
@@ -154,6 +154,7 @@ public class MapTests
 		Assert.Equal(new[] { "Timer(49)", $"ArmyDistanceToPoint({enemy}, {spawnArmy}, {at}, <, 10)", $"PlayerPopulation({enemy}, <, 180)", "QuestVarCheck(ATTACK_COMPLETE, ==, 0)" }, Texts(spawn.Conditions));
 		Assert.Equal($"FireEvent({move.Id})", spawn.Effects[1].ToString());
 		Assert.False(move.Active);
+		Assert.Equal(loop.Id, move.Effects.Single().Args[4]);
 		Assert.True(loop.Loop);
 		Assert.Equal("Timer(19)", loop.Conditions.Single().ToString());
 	}
