@@ -96,11 +96,8 @@ public abstract class RandomMap
 	private static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
 	// x and z are fractions of the map.
-	internal int AddUnit(int def, string name, string proto, int owner, float x, float z)
-	{
+	internal void AddUnit(int def, string name, string proto, int owner, float x, float z) =>
 		Units.Add(new Unit(Units.Count, def, name, proto, owner, XFractionToMeters(x), ZFractionToMeters(z)));
-		return Units.Count - 1;
-	}
 
 	//***********************************************
 	// Players, map and variables
