@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using BYTESTREAM = System.IO.MemoryStream;
 
 public partial class RMScript : RandomMap
 { 
