@@ -102,103 +102,100 @@ public partial class RMScript : RandomMap
         // Check to get the team.
         int team = ExternObjGetTeam(i);
         if (team >= 0) {
-          int teamInt = team;  // team is the player ID.  Use it here.
-          if (teamInt >= 0){
-            // Get data string.
-            string dataStr = ExternObjGetData(i);
-            // An empty data string skips the entry entirely; it is neither registered nor placed.
-            if (dataStr != "") {
-              // Check to see if we have any quest target constraints.
-              List<Constraint> questTargetConstraints = null;
-              // Stays null when the area has no constraints; both placement branches test for
-              // that.
-              mQuestTargetConstraints.TryGetValue(strArea, out questTargetConstraints);
+          // Get data string.
+          string dataStr = ExternObjGetData(i);
+          // An empty data string skips the entry entirely; it is neither registered nor placed.
+          if (dataStr != "") {
+            // Check to see if we have any quest target constraints.
+            List<Constraint> questTargetConstraints = null;
+            // Stays null when the area has no constraints; both placement branches test for
+            // that.
+            mQuestTargetConstraints.TryGetValue(strArea, out questTargetConstraints);
 
-              // Check to see if we should force the object to the center of the area.
-              bool forceToAreaCenter = ExternObjGetForceToCenter(i);
-              if (!forceToAreaCenter)
-                mQuestTargetPlaceAtCenter.TryGetValue(strArea, out forceToAreaCenter);
+            // Check to see if we should force the object to the center of the area.
+            bool forceToAreaCenter = ExternObjGetForceToCenter(i);
+            if (!forceToAreaCenter)
+              mQuestTargetPlaceAtCenter.TryGetValue(strArea, out forceToAreaCenter);
 
-              string type = ExternObjGetType(i);
-              string name = ExternObjGetName(i);
-              if (type == "proto")
+            string type = ExternObjGetType(i);
+            string name = ExternObjGetName(i);
+            if (type == "proto")
+            {
+              // Add a new object.
+              ObjectDef def = new ObjectDef(name);
+              // Dictionary.Add throws on a duplicate name, so two proto entries sharing a name
+              // abort the whole placement pass.
+              set.ObjectList.Add(name, def);
+
+              // Set the count.
+              int count = ExternObjGetCount(i);
+              // A count of zero or less keeps the definition in the returned set but places
+              // nothing.
+              if (count > 0)
               {
-                // Add a new object.
-                ObjectDef def = new ObjectDef(name);
-                // Dictionary.Add throws on a duplicate name, so two proto entries sharing a name
-                // abort the whole placement pass.
-                set.ObjectList.Add(name, def);
+                // Check to see if we need to make this into a quest target object.
+                if (ExternObjGetUseQuestTargetIndicator(i))
+                  def.SetQuestTargetIndicator("Effects\\GamePlay\\Highlight\\Highlight.xml");
 
-                // Set the count.
-                int count = ExternObjGetCount(i);
-                // A count of zero or less keeps the definition in the returned set but places
-                // nothing.
-                if (count > 0)
+                // Class, constraints and placement are applied only when AddItem reports
+                // success.
+                if (def.AddItem(dataStr, 1, clusterDistance))
                 {
-                  // Check to see if we need to make this into a quest target object.
-                  if (ExternObjGetUseQuestTargetIndicator(i))
-                    def.SetQuestTargetIndicator("Effects\\GamePlay\\Highlight\\Highlight.xml");
-
-                  // Class, constraints and placement are applied only when AddItem reports
-                  // success.
-                  if (def.AddItem(dataStr, 1, clusterDistance))
-                  {
-                    if (questTargetClass != null)
-                      def.AddToClass(questTargetClass);
-
-                    // Add the quest target constraints.
-                    if (questTargetConstraints != null)
-                    {
-                      foreach (Constraint pConst in questTargetConstraints)
-                        def.AddConstraint(pConst);
-                    }
-
-                    // Place the object.
-                    if (forceToAreaCenter)
-                      def.PlaceAtAreaLoc(teamInt, area, count);
-                    else
-                      def.PlaceInArea(teamInt, area, count);
-                  }
-                }
-              }
-              else if (type == "group")
-              {
-                // Add a new object.
-                Grouping grouping = new Grouping(name, dataStr);
-                // Set before the count check, so it applies to every registered grouping.
-                grouping.SetGroupingPlaceOffMapOK(true);
-                // Same duplicate-name rule as for protos; the grouping is registered before the
-                // count check, so a zero count still claims the name.
-                set.GroupingList.Add(name, grouping);
-
-                // Set the count.
-                int count = ExternObjGetCount(i);
-                if (count > 0)
-                {
-                  // Add any classes.
                   if (questTargetClass != null)
-                    grouping.AddToClass(questTargetClass);
-
-                  // Set more properties.
-                  GroupingRotationType rotType = ExternObjGetGroupingRotationType(i);
-                  grouping.SetRotationType(rotType);
-
-                  bool rotateUnitOri = ExternObjGetGroupingRotateUnitOrientations(i);
-                  grouping.SetRotateUnitOrientations(rotateUnitOri);
+                    def.AddToClass(questTargetClass);
 
                   // Add the quest target constraints.
                   if (questTargetConstraints != null)
                   {
                     foreach (Constraint pConst in questTargetConstraints)
-                      grouping.AddConstraint(pConst);
+                      def.AddConstraint(pConst);
                   }
 
                   // Place the object.
                   if (forceToAreaCenter)
-                    grouping.PlaceAtAreaLoc(teamInt, area, count);
+                    def.PlaceAtAreaLoc(team, area, count);
                   else
-                    grouping.PlaceInArea(teamInt, area, count);
+                    def.PlaceInArea(team, area, count);
                 }
+              }
+            }
+            else if (type == "group")
+            {
+              // Add a new object.
+              Grouping grouping = new Grouping(name, dataStr);
+              // Set before the count check, so it applies to every registered grouping.
+              grouping.SetGroupingPlaceOffMapOK(true);
+              // Same duplicate-name rule as for protos; the grouping is registered before the
+              // count check, so a zero count still claims the name.
+              set.GroupingList.Add(name, grouping);
+
+              // Set the count.
+              int count = ExternObjGetCount(i);
+              if (count > 0)
+              {
+                // Add any classes.
+                if (questTargetClass != null)
+                  grouping.AddToClass(questTargetClass);
+
+                // Set more properties.
+                GroupingRotationType rotType = ExternObjGetGroupingRotationType(i);
+                grouping.SetRotationType(rotType);
+
+                bool rotateUnitOri = ExternObjGetGroupingRotateUnitOrientations(i);
+                grouping.SetRotateUnitOrientations(rotateUnitOri);
+
+                // Add the quest target constraints.
+                if (questTargetConstraints != null)
+                {
+                  foreach (Constraint pConst in questTargetConstraints)
+                    grouping.AddConstraint(pConst);
+                }
+
+                // Place the object.
+                if (forceToAreaCenter)
+                  grouping.PlaceAtAreaLoc(team, area, count);
+                else
+                  grouping.PlaceInArea(team, area, count);
               }
             }
           }
