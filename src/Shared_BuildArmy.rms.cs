@@ -98,9 +98,9 @@ public partial class RMScript : RandomMap
 		if (!string.IsNullOrEmpty(strReqQuestVar))
 		TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
 
-		// Spawning stops once the enemy reaches 180 population, the same value as m_MaxPopAllowed,
-		// so camps can never fill the population cap.
-		TriggerCondition_PlayerPopulation(playerID, "<", 180); //Opposite Max Pop gets the full quest pop space.
+		// Spawning stops once the enemy reaches m_MaxPopAllowed population, so camps can never fill
+		// the population cap.
+		TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed); //Opposite Max Pop gets the full quest pop space.
 		// Every camp stops spawning once the ATTACK_COMPLETE quest variable is set to anything
 		// other than 0.
 		TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
@@ -228,7 +228,7 @@ public partial class RMScript : RandomMap
 		if (!string.IsNullOrEmpty(strReqQuestVar))
 		TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
 
-		TriggerCondition_PlayerPopulation(playerID, "<", 180); //Opposite Max Pop gets the full quest pop space.
+		TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed); //Opposite Max Pop gets the full quest pop space.
 		TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
 		TriggerEffect_ArmyDeploy(playerID, armyDeployID, strDeployUnit, spawnLocStr, 1, enabledStr);
@@ -446,7 +446,7 @@ public partial class RMScript : RandomMap
 
 	private void SetUpSecondaryCompletion()
 	{
-		string units_to_track = UtilsCH_GetVillager(1);
+		string units_to_track = UtilsCH_GetVillager(m_HumanPlayerID);
 		int questID = VariableGet("QuestID", 0);
 
 		// Without a QuestID from the environment, no completion triggers are made.
@@ -458,13 +458,13 @@ public partial class RMScript : RandomMap
 
 		// The secondary objective completes when player 1 has at least 100 villagers.
 		CreateTrigger("_CompleteSecondary", true, true, false, 3, false, false);
-		TriggerCondition_PlayerUnitCount(1, units_to_track, ">=", 100);
+		TriggerCondition_PlayerUnitCount(m_HumanPlayerID, units_to_track, ">=", 100);
 		TriggerEffect_QuestObjectiveComplete(questID, "CompleteSecondary");
 
 		CreateTrigger("_CompletePrimary", true, false, false, 1, false, false);
 		// The primary objective completes at a population of 200. This is above the enemy spawn
 		// cutoff of 180.
-		TriggerCondition_PlayerPopulation(1, ">=", 200);
+		TriggerCondition_PlayerPopulation(m_HumanPlayerID, ">=", 200);
 		TriggerEffect_QuestObjectiveComplete(questID, "CompletePrimary");
 	}
 
